@@ -1,0 +1,4 @@
+using UnityEngine;
+using UnityEngine.Serialization;
+
+public class flyxiaoguaimove : MonoBehaviour {}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// After a 2-second wait, spawns one laser at this position; isShot blocks any repeat.
+/// </summary>
+public class laserScript : MonoBehaviour
+{
+    float waiteTime = 2;
+    public Transform laser;
+    public bool isShot = false;
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (waiteTime > 0)
+        {
+            // Subtracts fixedDeltaTime inside Update, so the real wait depends on how the frame
+            // rate compares with the physics step.
+            waiteTime = waiteTime - Time.fixedDeltaTime;
+        }
+        if (waiteTime <= 0 && isShot == false)
+        {
+            isShot = true;
+            Transform shot = Instantiate(laser);
+            shot.position = transform.position;
+        }
+    }
+}
