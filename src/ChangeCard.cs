@@ -53,5 +53,11 @@ public class ChangeCard : MonoBehaviour
 
     }
 
-   
+    /// <summary>
+    /// The index of the selected card, which xuliAttack charges.
+    /// </summary>
+    public int useCard()
+    {
+        return selectedIndex;
+    }
 }

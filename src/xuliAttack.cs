@@ -11,7 +11,7 @@ public class xuliAttack : MonoBehaviour
 
 	public GameObject Remu;
 
-	public CardChange CG;
+	public ChangeCard CG;
 
 	private int cardNum;
 
