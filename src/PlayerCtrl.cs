@@ -16,11 +16,10 @@ public class PlayerCtrl : MonoBehaviour
     {
         if (Input.GetKey(KeyCode.RightArrow))
         {
-            // The sprite faces left by default, so Vector2.left in local space moves right at yaw
-            // 0.
+            // Local right is world right at yaw 0.
             transform.rotation = Quaternion.Euler(0f, 0f, 0f);
             m_Anim.SetBool("Remu2Run", true);
-            transform.Translate(Vector2.left * m_Speed * Time.deltaTime);
+            transform.Translate(Vector2.right * m_Speed * Time.deltaTime);
         }
         else if (Input.GetKeyUp(KeyCode.RightArrow) || Input.GetKeyUp(KeyCode.LeftArrow))
         {
@@ -29,10 +28,10 @@ public class PlayerCtrl : MonoBehaviour
         }
         else if (Input.GetKey(KeyCode.LeftArrow))
         {
-            // A 180 degree yaw flips local left to world left.
+            // A 180 degree yaw turns local right into world left.
             transform.rotation = Quaternion.Euler(0f, 180f, 0f);
             m_Anim.SetBool("Remu2Run", true);
-            transform.Translate(Vector2.left * m_Speed * Time.deltaTime);
+            transform.Translate(Vector2.right * m_Speed * Time.deltaTime);
         }
         if (Input.GetKey(KeyCode.UpArrow))
         {

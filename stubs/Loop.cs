@@ -102,12 +102,28 @@ namespace UnityEngine
         }
 
         /// <summary>Unity's rule: public and [SerializeField] fields of scripts, the whole state of engine components.</summary>
-        static void CopyFields(object from, object to, Dictionary<Object, Object> map)
+        static IEnumerable<FieldInfo> Serialized(Type type)
         {
-            for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
+            for (Type t = type; t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsNotSerialized && (f.IsPublic || t.Assembly == typeof(Engine).Assembly || f.IsDefined(typeof(SerializeField))))
-                        f.SetValue(to, CopyValue(f.GetValue(from), map));
+                        yield return f;
+        }
+
+        static void CopyFields(object from, object to, Dictionary<Object, Object> map)
+        {
+            foreach (var f in Serialized(from.GetType())) f.SetValue(to, CopyValue(f.GetValue(from), map));
+        }
+
+        /// <summary>As the serializer does for a new script: its lists, arrays and strings are empty, not null.</summary>
+        internal static void InitSerialized(Component c)
+        {
+            foreach (var f in Serialized(c.GetType()).Where(f => f.GetValue(c) == null))
+            {
+                if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                else if (f.FieldType == typeof(string)) f.SetValue(c, "");
+                else if (typeof(IList).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+            }
         }
 
         static object CopyValue(object v, Dictionary<Object, Object> map)

@@ -79,6 +79,7 @@ namespace UnityEngine
                 if (GetComponent(r.m_Type) == null) AddComponent(r.m_Type);
             var c = (Component)Activator.CreateInstance(type, true);
             c.Attach(this);
+            Engine.InitSerialized(c);
             Engine.Sync(c);
             return c;
         }
