@@ -14,6 +14,7 @@ public class XiaoguaiEnmyScipt : MonoBehaviour
     weapon5[] weapons5;
     radomweapon5[] radweapon5;
     weapon6[] weapons6;
+    weapon7[] weapons7;
     radomweapon7[] radweapon7;
     weapon8[] weapons8;
     testweaponScript[] testweapon;
@@ -30,6 +31,7 @@ public class XiaoguaiEnmyScipt : MonoBehaviour
         weapons5 = GetComponentsInChildren<weapon5>();
         radweapon5 = GetComponentsInChildren<radomweapon5>();
         weapons6 = GetComponentsInChildren<weapon6>();
+        weapons7 = GetComponentsInChildren<weapon7>();
         radweapon7 = GetComponentsInChildren<radomweapon7>();
         weapons8 = GetComponentsInChildren<weapon8>();
         testweapon = GetComponentsInChildren<testweaponScript>();
@@ -89,6 +91,13 @@ public class XiaoguaiEnmyScipt : MonoBehaviour
             }
         }
         foreach (weapon6 weapon in weapons6)
+        {
+            if (weapon != null && weapon.CanAttack)
+            {
+                weapon.Attack(true);
+            }
+        }
+        foreach (weapon7 weapon in weapons7)
         {
             if (weapon != null && weapon.CanAttack)
             {

@@ -88,6 +88,10 @@ public static class Scene
         return bullet.GetComponent<bulletMover>();
     }
 
+    /// <summary>Degrees between two directions.</summary>
+    public static float Angle(Vector2 a, Vector2 b) =>
+        (float)(Math.Acos(Math.Clamp((a.x * b.x + a.y * b.y) / (a.magnitude * b.magnitude), -1f, 1f)) * 180 / Math.PI);
+
     /// <summary>What physics would send when other's collider enters target's trigger.</summary>
     public static void Touch(Component target, Component other, string message = "OnTriggerEnter2D")
     {
