@@ -30,7 +30,10 @@ public class F1 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        if (self == null)
+        {
+            ClearBulletsList();
+        }
 
         // Once and Once1 alternate so the pattern starts only once per sighting and stops only
         // once per loss of sight.

@@ -30,7 +30,10 @@ public class F1J : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        if (self == null)
+        {
+            ClearBulletsList();
+        }
 
         if(Eye.CanShoot&&Once)
         {

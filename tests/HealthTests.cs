@@ -7,13 +7,6 @@ using Xunit;
 /// <summary>J12: Reimu's health, the health bar and the stage triggers.</summary>
 public class HealthTests : SceneTest
 {
-    static GameObject Thing(string tag, params System.Type[] components)
-    {
-        var go = Host.Make(tag, null, components);
-        go.tag = tag;
-        return go;
-    }
-
     [Fact]
     public void EnemyShotsHurtUntilDeathAsksForTheDeathScene()
     {
@@ -61,15 +54,15 @@ public class HealthTests : SceneTest
         };
         foreach (var (tag, flag) in flags)
         {
-            var trigger = Thing(tag, typeof(BoxCollider2D));
+            var trigger = Scene.Thing(tag, typeof(BoxCollider2D));
             Assert.False(flag());
             Scene.Touch(p.health, trigger.transform);
             Host.Frame();
             Assert.True(flag());
             Assert.False(trigger);
         }
-        Scene.Touch(p.health, Thing("end", typeof(BoxCollider2D)).transform);
-        Scene.Touch(p.health, Thing("back", typeof(BoxCollider2D)).transform);
+        Scene.Touch(p.health, Scene.Thing("end", typeof(BoxCollider2D)).transform);
+        Scene.Touch(p.health, Scene.Thing("back", typeof(BoxCollider2D)).transform);
         Assert.Equal(new[] { "end", "StartMenu" }, Host.Levels);
     }
 
@@ -78,13 +71,13 @@ public class HealthTests : SceneTest
     {
         var p = Scene.Reimu();
         Host.Frame();
-        var heart = Thing("hp+", typeof(BoxCollider2D));
+        var heart = Scene.Thing("hp+", typeof(BoxCollider2D));
         Scene.Touch(p.health, heart.transform);
         Host.Frame();
         Assert.Equal(4, p.health.hp);
         Assert.True(heart);
 
-        var hairBall = Thing("hairBall", typeof(BoxCollider2D), typeof(hairBallSelfDamage));
+        var hairBall = Scene.Thing("hairBall", typeof(BoxCollider2D), typeof(hairBallSelfDamage));
         Scene.Touch(p.health, hairBall.transform);
         Host.Frame();
         Assert.Equal(2, p.health.hp);
@@ -94,7 +87,7 @@ public class HealthTests : SceneTest
         Assert.Equal(3, p.health.hp);
         Assert.False(heart);
 
-        var nail = Thing("nail", typeof(BoxCollider2D), typeof(nailSelfDamageScript));
+        var nail = Scene.Thing("nail", typeof(BoxCollider2D), typeof(nailSelfDamageScript));
         Scene.Touch(p.health, nail.transform);
         Host.Frame();
         Assert.True(p.health.hp <= 0);

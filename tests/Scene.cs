@@ -88,6 +88,14 @@ public static class Scene
         return bullet.GetComponent<bulletMover>();
     }
 
+    /// <summary>An object with a tag, as stage triggers, items and sight checks are.</summary>
+    public static GameObject Thing(string tag, params Type[] components)
+    {
+        var go = Host.Make(tag, null, components);
+        go.tag = tag;
+        return go;
+    }
+
     /// <summary>Degrees between two directions.</summary>
     public static float Angle(Vector2 a, Vector2 b) =>
         (float)(Math.Acos(Math.Clamp((a.x * b.x + a.y * b.y) / (a.magnitude * b.magnitude), -1f, 1f)) * 180 / Math.PI);
