@@ -6,40 +6,16 @@ using Xunit;
 /// <summary>J14: spell cards, the shield, the clearing field and the helper.</summary>
 public class CardTests : SceneTest
 {
-    static void Tap(KeyCode key)
-    {
-        Host.Press(key);
-        Host.Frame();
-        Host.Release(key);
-        Host.Frame();
-    }
-
-    static (Player p, ChangeCard cards, xuliAttack xuli) Deck()
-    {
-        var p = Scene.Reimu();
-        var cards = Host.Make("Cards", null, typeof(ChangeCard)).GetComponent<ChangeCard>();
-        cards.cardPrefabs = Enumerable.Range(0, 3).Select(i => Host.Make("card" + i)).ToArray();
-        cards.length = 3;
-        var xuli = p.go.AddComponent<xuliAttack>();
-        xuli.PM = p.movement;
-        xuli.CG = cards;
-        xuli.Remu = xuli.Reimu = p.go;
-        xuli.music = p.music;
-        xuli.fly = Host.Clip("fly");
-        Host.Put("Prefabs/Shield", Host.Prefab("Shield"));
-        return (p, cards, xuli);
-    }
-
     [Fact]
     public void CardsChargeFireAndCoolDown()
     {
-        var (p, cards, xuli) = Deck();
+        var (p, cards, xuli) = Scene.Deck();
         var helper = Host.Prefab("liaoji");
         xuli.liaojis = helper;
-        Tap(KeyCode.Q);
+        Scene.Tap(KeyCode.Q);
         Assert.Equal(2, cards.useCard());
         Assert.Equal(new[] { false, false, true }, cards.cardPrefabs.Select(c => c.activeSelf));
-        Tap(KeyCode.E);
+        Scene.Tap(KeyCode.E);
         Assert.Equal(0, cards.useCard());
         Assert.True(cards.cardPrefabs[0].activeSelf);
 
@@ -54,7 +30,7 @@ public class CardTests : SceneTest
         Host.Release("Fire2");
         Host.Run(25f);
 
-        Tap(KeyCode.Q);
+        Scene.Tap(KeyCode.Q);
         Host.Press("Fire2");
         Host.Run(1.1f);
         var summoned = p.transform.children().Single(t => t.name == "liaoji(Clone)");
@@ -67,7 +43,7 @@ public class CardTests : SceneTest
     [Fact]
     public void AHitThrowsAwayThePartialCharge()
     {
-        var (p, cards, xuli) = Deck();
+        var (p, cards, xuli) = Scene.Deck();
         Host.Press("Fire2");
         Host.Run(0.6f);
         Assert.True(xuli.nowTimer[0] < 0.5f);
@@ -118,7 +94,7 @@ public class CardTests : SceneTest
     [Fact]
     public void HelperFollowsReimuShootsWhatItsEyeSeesAndGoesWhenDead()
     {
-        var (p, cards, xuli) = Deck();
+        var (p, cards, xuli) = Scene.Deck();
         p.go.AddComponent<GetReimupo>().Reimu = p.transform;
         var helper = Host.Make("liaoji", p.transform, typeof(Rigidbody2D), typeof(Liaoji), typeof(LiaojiMove));
         helper.GetComponent<Rigidbody2D>().gravityScale = 0;

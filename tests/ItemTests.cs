@@ -9,6 +9,7 @@ public class ItemTests : SceneTest
     [Fact]
     public void DyingEnemiesDropZeroToThreeItemsInARow()
     {
+        Random.InitState(7);
         foreach (var name in new[] { "hpUp", "atkUp", "atkSpdUp" }) Host.Put("Prefabs/" + name, Host.Prefab(name));
         var enemy = Host.Make("Enemy", null, typeof(ItemRandomDrop));
         enemy.transform.position = new Vector3(2, 1, 0);

@@ -60,13 +60,9 @@ public class MenuTests : SceneTest
         Host.Frame();
         Assert.Equal(0, Shown(weapons));
         Assert.Equal("按空格确定武器", prompt.GetComponent<Text>().text);
-        Host.Press(KeyCode.D);
-        Host.Frame();
-        Host.Release(KeyCode.D);
+        Scene.Tap(KeyCode.D);
         Assert.Equal(2, Shown(weapons));
-        Host.Press(KeyCode.A);
-        Host.Frame();
-        Host.Release(KeyCode.A);
+        Scene.Tap(KeyCode.A);
         Assert.Equal(0, Shown(weapons));
         Host.Run(0.5f);
         Assert.Equal("", prompt.GetComponent<Text>().text);
@@ -92,10 +88,7 @@ public class MenuTests : SceneTest
         screen.AddComponent<choose>().weapon = weapons;
         foreach (var expected in new[] { 1, 2, 0 })
         {
-            Host.Press(KeyCode.A);
-            Host.Frame();
-            Host.Release(KeyCode.A);
-            Host.Frame();
+            Scene.Tap(KeyCode.A);
             Assert.Equal(expected, Shown(weapons));
         }
     }
@@ -111,10 +104,7 @@ public class MenuTests : SceneTest
         Assert.Equal(1, Shown(weapons));
         foreach (var expected in new[] { 1, 2, 0, 1 })
         {
-            Host.Press(KeyCode.Z);
-            Host.Frame();
-            Host.Release(KeyCode.Z);
-            Host.Frame();
+            Scene.Tap(KeyCode.Z);
             Assert.Equal(expected, Shown(weapons));
         }
     }

@@ -153,17 +153,23 @@ public class PlayerTests : SceneTest
         Host.Frame();
     }
 
+    /// <summary>Reimu with her attack combo and her gun.</summary>
+    static Player Armed()
+    {
+        var p = Scene.Reimu();
+        p.go.AddComponent<remuShootScript>().m_Anim = p.anim;
+        var gun = p.go.AddComponent<WeaponScript>();
+        gun.shotPrefab = Scene.Shot("playerShot");
+        gun.target = p.transform;
+        return p;
+    }
+
     [Fact]
     public void Fire1ChainsTheComboAndShootsAlongTheFacing()
     {
         Host.Put("shot1", Host.Clip("shot1"));
         Host.Put("shot2", Host.Clip("shot2"));
-        var p = Scene.Reimu();
-        var combo = p.go.AddComponent<remuShootScript>();
-        combo.m_Anim = p.anim;
-        var gun = p.go.AddComponent<WeaponScript>();
-        gun.shotPrefab = Scene.Shot("playerShot");
-        gun.target = p.transform;
+        var p = Armed();
         Host.Frame();
 
         Fire();
@@ -195,12 +201,7 @@ public class PlayerTests : SceneTest
     [Fact]
     public void ShotsFlyLeftWhenReimuFacesLeftAndAFinishedAttackReturnsToIdle()
     {
-        var p = Scene.Reimu();
-        var combo = p.go.AddComponent<remuShootScript>();
-        combo.m_Anim = p.anim;
-        var gun = p.go.AddComponent<WeaponScript>();
-        gun.shotPrefab = Scene.Shot("playerShot");
-        gun.target = p.transform;
+        var p = Armed();
         p.transform.localScale = new Vector3(-1, 1, 1);
         Fire();
         Host.Frames(2);

@@ -88,6 +88,33 @@ public static class Scene
         return bullet.GetComponent<bulletMover>();
     }
 
+    /// <summary>One press and release of a key, a frame each.</summary>
+    public static void Tap(KeyCode key)
+    {
+        Host.Press(key);
+        Host.Frame();
+        Host.Release(key);
+        Host.Frame();
+    }
+
+    /// <summary>Reimu with the three spell cards and her charge attack.</summary>
+    public static (Player p, ChangeCard cards, xuliAttack xuli) Deck()
+    {
+        var p = Reimu();
+        var cards = Host.Make("Cards", null, typeof(ChangeCard)).GetComponent<ChangeCard>();
+        cards.cardPrefabs = new[] { Host.Make("card0"), Host.Make("card1"), Host.Make("card2") };
+        cards.length = 3;
+        var xuli = p.go.AddComponent<xuliAttack>();
+        xuli.PM = p.movement;
+        xuli.CG = cards;
+        xuli.Remu = xuli.Reimu = p.go;
+        xuli.music = p.music;
+        xuli.fly = Host.Clip("fly");
+        xuli.qingchu = Host.Clip("qingchu");
+        Host.Put("Prefabs/Shield", Host.Prefab("Shield"));
+        return (p, cards, xuli);
+    }
+
     /// <summary>An object with a tag, as stage triggers, items and sight checks are.</summary>
     public static GameObject Thing(string tag, params Type[] components)
     {

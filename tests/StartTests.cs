@@ -8,22 +8,9 @@ public class StartTests : SceneTest
     [Fact]
     public void XuliAttackChargesAndFiresTheCardChangeCardSelected()
     {
-        var p = Scene.Reimu();
-        var field = Host.Prefab("xiaochu");
-        Host.Put("Prefabs/xiaochu", field);
-        var cards = Host.Make("Cards", null, typeof(ChangeCard)).GetComponent<ChangeCard>();
-        cards.cardPrefabs = new[] { Host.Make("c0"), Host.Make("c1"), Host.Make("c2") };
-        cards.length = 3;
-        var xuli = p.go.AddComponent<xuliAttack>();
-        xuli.PM = p.movement;
-        xuli.CG = cards;
-        xuli.Remu = xuli.Reimu = p.go;
-        xuli.music = p.music;
-        xuli.qingchu = Host.Clip("qingchu");
-
-        Host.Press(KeyCode.E);
-        Host.Frame();
-        Host.Release(KeyCode.E);
+        var (p, cards, xuli) = Scene.Deck();
+        Host.Put("Prefabs/xiaochu", Host.Prefab("xiaochu"));
+        Scene.Tap(KeyCode.E);
         Assert.Equal(1, cards.useCard());
         Host.Press("Fire2");
         Host.Run(1f);
