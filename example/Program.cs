@@ -108,10 +108,16 @@ static class Program
         Host.Run(1f);
         Report("landed");
 
-        Host.Press("Fire1");
-        Host.Frame();
-        Host.Release("Fire1");
-        var shot = Host.All<ShotScript>().First(s => s.tag == "playerShot");
+        int fired = 0;
+        ShotScript Fire()
+        {
+            Host.Press("Fire1");
+            Host.Frame();
+            Host.Release("Fire1");
+            fired++;
+            return Host.All<ShotScript>().Last(s => s.tag == "playerShot");
+        }
+        var shot = Fire();
         Host.Run(0.2f);
         Console.WriteLine($"Reimu fired: Attack1 {Host.Triggered(anim, "Attack1")}, shot at {shot.transform.position}");
 
@@ -132,15 +138,20 @@ static class Program
         Host.Frame();
         Report("hit by an enemy shot");
 
-        Host.Press("Fire1");
-        Host.Frame();
-        Host.Release("Fire1");
-        shot = Host.All<ShotScript>().Last(s => s.tag == "playerShot");
+        shot = Fire();
         enemy.SendMessage("OnTriggerEnter2D", shot.GetComponent<BoxCollider2D>());
         Host.Frame();
         Report("shot the enemy");
-        Console.WriteLine($"score {total.Point}, items dropped {Host.All<Transform>().Count(t => t.name.StartsWith("hpUp") || t.name.StartsWith("atk"))}, " +
-            $"death effect {Host.All<Transform>().Any(t => t.name == "deathEffect(Clone)")}");
-        Console.WriteLine($"levels asked for: [{string.Join(", ", Host.Levels)}], errors: {Host.Errors.Count}");
+        Console.WriteLine($"score {total.Point}, Reimu's shots fired {fired}, " +
+            $"items dropped {Host.All<Transform>().Count(t => t.name.StartsWith("hpUp") || t.name.StartsWith("atk"))}, " +
+            $"death effect {(Host.Find("deathEffect(Clone)") ? "shown" : "missing")}");
+
+        foreach (var enemyShot in enemyShots.Skip(1).Take(3))
+        {
+            reimu.SendMessage("OnTriggerEnter2D", enemyShot.GetComponent<BoxCollider2D>());
+            Host.Frame();
+        }
+        Report("hit by three more shots");
+        Console.WriteLine($"Die {anim.GetBool("Die")}, levels asked for: [{string.Join(", ", Host.Levels)}], script errors: {Host.Errors.Count}");
     }
 }
