@@ -18,7 +18,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
     }
 
-    public enum KeyCode { None, A, D, E, Q, S, W, Z, Space, Tab, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
+    public enum KeyCode { None, A, D, E, Q, Z, Tab, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
 
     /// <summary>Reads what the host pressed; a Down or Up holds for the frame in which the state changed.</summary>
     public static class Input
@@ -149,7 +149,7 @@ namespace UnityEngine
         public Vector2[] points = new Vector2[0];
     }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Acceleration }
 
     public sealed class Rigidbody : Component
     {

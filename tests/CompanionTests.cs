@@ -73,7 +73,7 @@ public class CompanionTests : SceneTest
         hairBall.transform.position = new Vector3(0, 3, 0);
         Scene.Touch(turret, hairBall.transform);
         var move = Assert.Single(Host.All<MoveScript>());
-        Assert.True((move.direction - Vector2.up).magnitude < 1e-4f);
+        Assert.True((move.direction - new Vector2(0, 1)).magnitude < 1e-4f);
         Assert.Equal(new Vector2(8, 8), move.speed);
         hairBall.transform.position = new Vector3(-2, -2, 0);
         Scene.Touch(turret, hairBall.transform);
