@@ -28,13 +28,13 @@ public class Boss : MonoBehaviour
     /// </summary>
     float Sqr(float n)
     {
-        float x = n;
+        double x = n;
 
         while (x * x <= n - 0.0002 || x * x >= n + 0.0002)
         {
             x = 0.5f * (x + n / x);
         }
-        return x;
+        return (float)x;
     }
     // Start is called before the first frame update
     void Start()

@@ -58,8 +58,7 @@ public class F1 : MonoBehaviour
         if (!Eye.CanShoot&&Once1)
         {
 
-            // Stops every coroutine this component started, including the bullet coroutines
-            // started from Round.
+            // Stops Round; the held bullets run their own DirChangeMoveMode and still set off.
             StopAllCoroutines();
             Once1 = false;
             Once = true;
@@ -86,9 +85,7 @@ public class F1 : MonoBehaviour
         {
             {
                 Vector3 bulletDir = firPoint.transform.up;//子弹方向
-                // Integer division: D=0 gives 360/3=120 degrees, but D=4 gives 360/7=51, so the
-                // ring can fall short of a full circle.
-                Quaternion rotateQuate = Quaternion.AngleAxis(360 / (D+3), Vector3.forward);//偏移角度
+                Quaternion rotateQuate = Quaternion.AngleAxis(360f / (D+3), Vector3.forward);//偏移角度
                 for (int i = 0; i < number; i++)
                 {
                     for (int a = 0; a < D+3; a++)
@@ -100,7 +97,7 @@ public class F1 : MonoBehaviour
                 }
                 yield return new WaitForSeconds(0);
                 bulletDir = firPoint.transform.up;//子弹方向
-                rotateQuate = Quaternion.AngleAxis(360 / (D+7), Vector3.forward);//偏移角度
+                rotateQuate = Quaternion.AngleAxis(360f / (D+7), Vector3.forward);//偏移角度
                 float distance = 1f;
                 for (int i = 0; i <= num1; i++)
                 {
@@ -111,10 +108,10 @@ public class F1 : MonoBehaviour
                         creatPoint = firPoint.transform.position + bulletDir*distance;
 
                         bulletMover bullet = CreatBullet(bulletDir, creatPoint);
-                        // Held in place until DirChangeMoveMode, running on this component, sets
-                        // it moving.
+                        // Held in place until DirChangeMoveMode, running on the bullet, sets it
+                        // moving.
                         bullet.isMove = false;
-                        StartCoroutine(bullet.DirChangeMoveMode(10f, 0.4f, 15));
+                        bullet.StartCoroutine(bullet.DirChangeMoveMode(10f, 0.4f, 15));
                         bulletDir = rotateQuate * bulletDir;//子弹按视角偏移
                     }
 
@@ -166,7 +163,7 @@ public class F1 : MonoBehaviour
 
                 bulletMover bullet = CreatBullet(bulletDir, creatPoint);
                 bullet.isMove = false;
-                StartCoroutine(bullet.DirChangeMoveMode(10f, 0.4f, 15));
+                bullet.StartCoroutine(bullet.DirChangeMoveMode(10f, 0.4f, 15));
                 bulletDir = rotateQuate * bulletDir;//子弹按视角偏移
             }
 

@@ -88,9 +88,7 @@ public class F1J : MonoBehaviour
         while (self != null)
         {
             Vector3 bulletDir = firPoint.transform.up;//子弹方向
-            // Integer division: D=0 gives 360/7=51 degrees, so 7 bullets cover 357 degrees and not
-            // a full 360.
-            Quaternion rotateQuate = Quaternion.AngleAxis((360/(D + 7)), Vector3.forward);//偏移角度
+            Quaternion rotateQuate = Quaternion.AngleAxis((360f/(D + 7)), Vector3.forward);//偏移角度
             for (int i = 0; i < number; i++)
             {
                 for (int a = 0; a < D + 7; a++)
@@ -102,7 +100,7 @@ public class F1J : MonoBehaviour
             }
             yield return new WaitForSeconds(0);
             bulletDir = firPoint.transform.up;//子弹方向
-            rotateQuate = Quaternion.AngleAxis((360/(D+9)), Vector3.forward);//偏移角度
+            rotateQuate = Quaternion.AngleAxis((360f/(D+9)), Vector3.forward);//偏移角度
             float distance = 1f;
             // Uses < here, so this phase fires exactly num1 rings, one fewer than in F1.
             for (int i = 0; i < num1; i++)
@@ -113,7 +111,7 @@ public class F1J : MonoBehaviour
 
                     bulletMover bullet = CreatBullet(bulletDir, creatPoint);
                     bullet.isMove = false;
-                    StartCoroutine(bullet.DirChangeMoveMode(10f, 0.4f, 15));
+                    bullet.StartCoroutine(bullet.DirChangeMoveMode(10f, 0.4f, 15));
                     bulletDir = rotateQuate * bulletDir;//子弹按视角偏移
                 }
 

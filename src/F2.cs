@@ -52,7 +52,7 @@ public class F2 : MonoBehaviour
     /// </summary>
     float Sqr(float n)
     {//开平方
-        float x0 = n, x1;
+        double x0 = n, x1;
         while (true)
         {
             if (x0 * x0 > n - 0.0002 && x0 * x0 < n + 0.0002) break;
@@ -60,7 +60,7 @@ public class F2 : MonoBehaviour
             x0 = x1;
         }
 
-        return x0;
+        return (float)x0;
     }
     void Start()
     {

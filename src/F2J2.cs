@@ -49,7 +49,7 @@ public class F2J2 : MonoBehaviour
     /// </summary>
     float Sqr(float n)
     {//开平方
-        float x0 = n, x1;
+        double x0 = n, x1;
         while (true)
         {
             if (x0 * x0 > n - 0.0002 && x0 * x0 < n + 0.0002) break;
@@ -58,7 +58,7 @@ public class F2J2 : MonoBehaviour
 
         }
 
-        return x0;
+        return (float)x0;
     }
     void Start()
     {

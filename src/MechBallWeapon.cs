@@ -33,10 +33,10 @@ public class MechBallWeapon : MonoBehaviour
     /// </summary>
     float Sqr(float n)
     {
-        float Sn = n;
+        double Sn = n;
         while (!(Sn * Sn > (n - 0.0002) && Sn * Sn < (n + 0.0002)))
             Sn = 0.5f * (Sn + n / Sn);
-        return Sn;
+        return (float)Sn;
     }
 
 

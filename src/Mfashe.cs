@@ -17,10 +17,10 @@ public class Mfashe : MonoBehaviour
     float Sqr(float n)
     //开平方处理
     {
-        float Sn = n;
+        double Sn = n;
         while (!(Sn * Sn > (n - 0.0002) && Sn * Sn < (n + 0.0002)))
             Sn = 0.5f * (Sn + n / Sn);
-        return Sn;
+        return (float)Sn;
     }
 
     // Update is called once per frame

@@ -61,12 +61,12 @@ public class RotateWeapon : MonoBehaviour
         // Newton's method, stopping once m squared is within 0.0002 of n. For n = 4 the steps are
         // 4, 2.5, 2.05, about 2.0006, then about 2. For n = 0 it returns 0 at once, because the
         // test passes before any division.
-        float m = n;
+        double m = n;
         while (!(m * m > n - 0.0002 && m * m < n + 0.0002))
         {
             m = 0.5f * (m + n / m);
         }
-        return m;
+        return (float)m;
     }
 
 

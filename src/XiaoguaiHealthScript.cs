@@ -20,8 +20,10 @@ public class XiaoguaiHealthScript : MonoBehaviour
 		hp -= damageCount;
 
 		//在小怪的父类下获取脚本使用方法加分
-		if (hp <= 0)
+		if (hp <= 0 && !Des)
 		{
+			// Des marks the death already handled, so a later hit in the same frame scores nothing.
+			Des = true;
 			// The score script is looked for starting from the parent, so this object needs a
 			// parent that has GetPoint at or above it.
 			transform.parent.GetComponentInParent<GetPoint>().PointUp();

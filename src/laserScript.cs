@@ -19,9 +19,7 @@ public class laserScript : MonoBehaviour
     {
         if (waiteTime > 0)
         {
-            // Subtracts fixedDeltaTime inside Update, so the real wait depends on how the frame
-            // rate compares with the physics step.
-            waiteTime = waiteTime - Time.fixedDeltaTime;
+            waiteTime = waiteTime - Time.deltaTime;
         }
         if (waiteTime <= 0 && isShot == false)
         {

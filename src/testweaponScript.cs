@@ -55,14 +55,14 @@ public class testweaponScript : MonoBehaviour
     //开平方函数
     float Sqr(float n)
     {
-        float x = n;
+        double x = n;
         while (true)
         {
             if (x * x > n - 0.0002 && x * x < n + 0.0002)
                 break;
             x = 0.5f * (x + n / x);
         }
-        return x;
+        return (float)x;
     }
     // Start is called before the first frame update
     void Start()

@@ -45,13 +45,13 @@ public class weapon3 : MonoBehaviour
     /// </summary>
     float Sqr(float n)               //开平方
     {
-	    float x = n;
+	    double x = n;
 	    while (x*x <= n-0.0002 || x*x >= n+0.0002)
 	    {
 		    x = 0.5f * (x + n / x);
 	    }
 
-	    return x;
+	    return (float)x;
     }
 
     // Use this for initialization

@@ -42,7 +42,7 @@ public class weapon5 : MonoBehaviour
     /// </summary>
     float Sqr(float n)
     {
-        float x = n;
+        double x = n;
         while (true)
         {
             if (x * x > n - 0.0002 && x * x < n + 0.0002)//控制精度
@@ -50,7 +50,7 @@ public class weapon5 : MonoBehaviour
             else
                 x = (float)0.5 * (x + n / x);
         }
-        return x;
+        return (float)x;
     }
     void Start()
     {

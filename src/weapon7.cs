@@ -61,14 +61,14 @@ public class weapon7 : MonoBehaviour
 	/// </summary>
 	float Sqr(float n)
 	{
-		var x = n;
+		double x = n;
 		while (true)
 		{
 			if (x * x > n - 0.0002 && x * x < n + 0.0002)
 				break;
 			x = 0.5f * (x + n / x);
 		}
-		return x;
+		return (float)x;
 	}
 	void Start()
 	{

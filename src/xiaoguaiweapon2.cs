@@ -53,14 +53,14 @@ public class xiaoguaiweapon2 : MonoBehaviour
     /// </summary>
     float Sqr(float n)               //开平方
     {
-	    float x = n;
+	    double x = n;
 	    // With n of 0 the step divides by zero, so the player must not sit exactly on the enemy.
 	    while (x*x <= n-0.0002 || x*x >= n+0.0002)
 	    {
 		    x = 0.5f * (x + n / x);
 	    }
 
-	    return x;
+	    return (float)x;
     }
 
     // Use this for initialization

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityHost;
 using Xunit;
@@ -38,6 +39,7 @@ public class EnemyTests : SceneTest
         Assert.False(shot);
         Assert.Single(Host.All<ShotScript>());
 
+        Scene.Touch(first, UnityEngine.Object.Instantiate(Scene.Shot("playerShot")));
         Scene.Touch(first, UnityEngine.Object.Instantiate(Scene.Shot("playerShot")));
         Host.Frame();
         Assert.False(first);
@@ -116,9 +118,13 @@ public class EnemyTests : SceneTest
             Assert.True((spread[0].direction - aim).magnitude < 0.02f, flyType.Name);
             Assert.Equal(20f, Scene.Angle(spread[0].direction, spread[1].direction), 0);
             if (weaponTypes.Length > 1) Assert.Contains(moves, m => m.speed == new Vector2(2, 2));
+            enemy.transform.position = new Vector3(-58, -7, 0);
+            Assert.True(Task.Run(() => Host.Run(0.5f)).Wait(10000), flyType.Name);
+            Assert.True(Host.All<MoveScript>().Count > moves.Count, flyType.Name);
+            enemy.transform.position = at;
             if (!retreats) continue;
 
-            Host.Run(1f);
+            Host.Run(0.5f);
             int fired = Host.All<ShotScript>().Count;
             Host.Run(0.5f);
             Assert.Equal(fired, Host.All<ShotScript>().Count);

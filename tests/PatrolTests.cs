@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityHost;
 using Xunit;
@@ -95,7 +96,7 @@ public class PatrolTests : SceneTest
     public void ProximityWeaponsStartWithinReachAfterTheReactionTime()
     {
         var player = Host.Make("Reimu");
-        player.transform.position = new Vector3(3, 0, 0);
+        player.transform.position = new Vector3(48, 1, 0);
         var spread = Armed(typeof(testweaponScript), player.transform);
         spread.GetComponent<testweaponScript>().shotPrefab = Scene.Shot();
         var ring = Armed(typeof(RotateWeapon), player.transform);
@@ -103,7 +104,7 @@ public class PatrolTests : SceneTest
         var bullet = Host.Prefab("ring", null, typeof(Rigidbody2D), typeof(rotateMove));
         bullet.GetComponent<Rigidbody2D>().gravityScale = 0;
         ring.GetComponent<RotateWeapon>().shotPrefab = bullet.transform;
-        Host.Run(3f);
+        Assert.True(Task.Run(() => Host.Run(3f)).Wait(10000));
         Assert.Empty(Host.All<MoveScript>());
         Assert.Empty(Host.All<rotateMove>());
 

@@ -49,11 +49,13 @@ public class PatternTests : SceneTest
     public void HeldRingBulletsWaitThenSetOffAndTurn()
     {
         var f1 = Enemy<F1>(10);
-        Scene.Touch(f1.Eye, Sight().transform);
+        var player = Sight();
+        Scene.Touch(f1.Eye, player.transform);
         Host.Frames(2);
         var ring = Host.All<bulletMover>();
         Assert.Equal(17, ring.Count);
         Assert.All(ring, b => Assert.False(b.isMove));
+        Scene.Touch(f1.Eye, player.transform, "OnTriggerExit2D");
         Assert.All(ring, b => Assert.Equal(1f, (b.transform.position - f1.transform.position).magnitude, 3));
         var start = ring[0].transform.position;
         var dir = ring[0].dir;
@@ -94,6 +96,14 @@ public class PatternTests : SceneTest
         Object.Destroy(gun.self);
         Host.Frames(2);
         Assert.Empty(Host.All<bulletMover>());
+
+        var held = Enemy<F1J>(7);
+        var player = Sight();
+        Scene.Touch(held.Eye, player.transform);
+        Host.Frames(2);
+        Scene.Touch(held.Eye, player.transform, "OnTriggerExit2D");
+        Host.Run(0.5f);
+        Assert.Equal(16, Host.All<bulletMover>().Count(b => b.isMove));
     }
 
     [Fact]
