@@ -97,7 +97,7 @@ public class CharacterController2D : MonoBehaviour
 				}
 			}
 		}
-		AnimatorStateInfo currentAnimatorStateInfo = this.m_Anim.GetCurrentAnimatorStateInfo(0);
+		AnimatorStateInfo currentAnimatorStateInfo = this.isPlayer ? this.m_Anim.GetCurrentAnimatorStateInfo(0) : default(AnimatorStateInfo);
 		if (this.isPlayer && !currentAnimatorStateInfo.IsName("jump"))
 		{
 			// hs.hitted keeps a hit from switching to the jump animation.

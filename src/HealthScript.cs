@@ -109,7 +109,7 @@ public class HealthScript : MonoBehaviour
 				this.Damage(component3.damage);
 				UnityEngine.Object.Destroy(component3.gameObject);
 			}
-			if (this.hp != 0 && !this.pm.ifOnHit)
+			if (this.hp >= 0 && !this.pm.ifOnHit)
 			{
 				this.m_Anim.SetTrigger("onHit");
 				this.pm.crouch = false;

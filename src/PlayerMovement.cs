@@ -190,7 +190,7 @@ public class PlayerMovement : MonoBehaviour
 	private void FixedUpdate()
 	{
 		bool button = Input.GetButton("Jump");
-		// hasjumped makes one press count once. Only releasing Jump clears it.
+		// hasjumped makes one press count once. Only a step with Jump released clears it.
 		if (button && !this.hasjumped)
 		{
 			this.jump = true;
@@ -217,7 +217,7 @@ public class PlayerMovement : MonoBehaviour
 		}
 		else
 		{
-			if (Input.GetButtonUp("Jump"))
+			if (!button)
 			{
 				this.speedx = this.m_RigidBody.velocity.x;
 				this.m_RigidBody.gravityScale = 3f;
@@ -225,7 +225,7 @@ public class PlayerMovement : MonoBehaviour
 				this.miaobiao = true;
 			}
 		}
-		if (Input.GetButtonUp("Jump"))
+		if (!button)
 		{
 			this.hasjumped = false;
 		}

@@ -48,6 +48,19 @@ public class PlayerTests : SceneTest
         Assert.True(p.controller.m_Grounded);
         Assert.Equal(2, landed);
 
+        Host.frameTime = 0.01f;
+        Host.Press("Jump");
+        Host.Run(0.3f);
+        Host.Release("Jump");
+        Host.Frame();
+        Host.Run(1f);
+        Host.Press("Jump");
+        Host.Frames(4);
+        Assert.Equal(0f, p.body.gravityScale);
+        Host.Release("Jump");
+        Host.frameTime = 0.02f;
+        Host.Run(1f);
+
         Host.Press("Crouch");
         Host.Axis("Horizontal", 1);
         Host.Run(1f);
@@ -67,6 +80,9 @@ public class PlayerTests : SceneTest
         Host.Frame();
         Assert.False(p.controller.m_Grounded);
         Assert.True(Host.Triggered(p.anim, "Remu2Jump"));
+        p.controller.isPlayer = false;
+        p.controller.m_Anim = null;
+        Host.Frame();
     }
 
     [Fact]
