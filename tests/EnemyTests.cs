@@ -71,7 +71,7 @@ public class EnemyTests : SceneTest
     };
 
     [Fact]
-    public void EveryFlierWaitsForItsFlagFliesStopsFiresAndRetreats()
+    public async Task EveryFlierWaitsForItsFlagFliesStopsFiresAndRetreats()
     {
         foreach (var (flyType, weaponTypes, retreats, flag) in Fliers)
         {
@@ -119,7 +119,7 @@ public class EnemyTests : SceneTest
             Assert.Equal(20f, Scene.Angle(spread[0].direction, spread[1].direction), 0);
             if (weaponTypes.Length > 1) Assert.Contains(moves, m => m.speed == new Vector2(2, 2));
             enemy.transform.position = new Vector3(-58, -7, 0);
-            Assert.True(Task.Run(() => Host.Run(0.5f)).Wait(10000), flyType.Name);
+            await Task.Run(() => Host.Run(0.5f)).WaitAsync(TimeSpan.FromSeconds(10));
             Assert.True(Host.All<MoveScript>().Count > moves.Count, flyType.Name);
             enemy.transform.position = at;
             if (!retreats) continue;

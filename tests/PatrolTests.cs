@@ -93,7 +93,7 @@ public class PatrolTests : SceneTest
     }
 
     [Fact]
-    public void ProximityWeaponsStartWithinReachAfterTheReactionTime()
+    public async Task ProximityWeaponsStartWithinReachAfterTheReactionTime()
     {
         var player = Host.Make("Reimu");
         player.transform.position = new Vector3(48, 1, 0);
@@ -104,7 +104,7 @@ public class PatrolTests : SceneTest
         var bullet = Host.Prefab("ring", null, typeof(Rigidbody2D), typeof(rotateMove));
         bullet.GetComponent<Rigidbody2D>().gravityScale = 0;
         ring.GetComponent<RotateWeapon>().shotPrefab = bullet.transform;
-        Assert.True(Task.Run(() => Host.Run(3f)).Wait(10000));
+        await Task.Run(() => Host.Run(3f)).WaitAsync(System.TimeSpan.FromSeconds(10));
         Assert.Empty(Host.All<MoveScript>());
         Assert.Empty(Host.All<rotateMove>());
 
