@@ -9,7 +9,7 @@ public class Destroyparticle : MonoBehaviour
         // Only colliders tagged Enemy spawn the effect; this object itself stays.
         if (otherCollider.tag == "Enemy")
         {
-            GameObject Explosion = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+            Instantiate(explosion, transform.position, transform.rotation);
         }
     }
 }

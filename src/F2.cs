@@ -114,15 +114,15 @@ public class F2 : MonoBehaviour
             }
 
             // Each Instantiate is followed by its own Play; each call restarts the same clip.
-            var shotTransform = Instantiate(shotPrefab) as Transform;
+            var shotTransform = Instantiate(shotPrefab);
             music.loop = false;
             music.clip = shoot;
             music.Play();
-            var shotTransform1 = Instantiate(shotPrefab) as Transform;
+            var shotTransform1 = Instantiate(shotPrefab);
             music.loop = false;
             music.clip = shoot;
             music.Play();
-            var shotTransform2 = Instantiate(shotPrefab) as Transform;
+            var shotTransform2 = Instantiate(shotPrefab);
             music.loop = false;
             music.clip = shoot;
             music.Play();

@@ -110,13 +110,13 @@ public class F2J2 : MonoBehaviour
             y = Reimu.y;
 
             //一次发射多枚子弹
-            var shotTransform = Instantiate(shotPrefab) as Transform;
+            var shotTransform = Instantiate(shotPrefab);
             music.loop = false;
             music.clip = shoot;
             music.Play();
-            var shotTransform1 = Instantiate(shotPrefab) as Transform;
+            var shotTransform1 = Instantiate(shotPrefab);
             // Only the first of the three spawns plays the sound.
-            var shotTransform2 = Instantiate(shotPrefab) as Transform;
+            var shotTransform2 = Instantiate(shotPrefab);
 
             // Assign position
             shotTransform.position = transform.position;

@@ -72,7 +72,7 @@ public class HealthScript : MonoBehaviour
 	/// </summary>
 	public float GetHealthRate()
 	{
-		return (float)this.hp / (float)this.peoplehp;
+		return (float)this.hp / this.peoplehp;
 	}
 
 	private void OnTriggerEnter2D(Collider2D otherCollider)

@@ -85,7 +85,7 @@ public class PlayerMovement : MonoBehaviour
 			}
 			// A normalizedTime of 1 or more means the onHit clip has played through once, so the
 			// state is left here.
-			if ((double)currentAnimatorStateInfo.normalizedTime >= 1.0)
+			if (currentAnimatorStateInfo.normalizedTime >= 1f)
 			{
 				this.m_Anim.SetTrigger("notOnHit");
 			}

@@ -113,22 +113,22 @@ public class RotateWeapon : MonoBehaviour
                 shootCooldomnplus = shootCooldomnplus1;
             }
 
-            Transform shotTransform = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform1 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform2 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform3 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform4 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform5 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform6 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform7 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform8 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform9 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform10 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform11 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform12 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform13 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform14 = Instantiate(shotPrefab) as Transform;
-            Transform shotTransform15 = Instantiate(shotPrefab) as Transform;
+            Transform shotTransform = Instantiate(shotPrefab);
+            Transform shotTransform1 = Instantiate(shotPrefab);
+            Transform shotTransform2 = Instantiate(shotPrefab);
+            Transform shotTransform3 = Instantiate(shotPrefab);
+            Transform shotTransform4 = Instantiate(shotPrefab);
+            Transform shotTransform5 = Instantiate(shotPrefab);
+            Transform shotTransform6 = Instantiate(shotPrefab);
+            Transform shotTransform7 = Instantiate(shotPrefab);
+            Transform shotTransform8 = Instantiate(shotPrefab);
+            Transform shotTransform9 = Instantiate(shotPrefab);
+            Transform shotTransform10 = Instantiate(shotPrefab);
+            Transform shotTransform11 = Instantiate(shotPrefab);
+            Transform shotTransform12 = Instantiate(shotPrefab);
+            Transform shotTransform13 = Instantiate(shotPrefab);
+            Transform shotTransform14 = Instantiate(shotPrefab);
+            Transform shotTransform15 = Instantiate(shotPrefab);
 
             shotTransform.position = transform.position;
             shotTransform1.position = transform.position;

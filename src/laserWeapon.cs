@@ -52,7 +52,7 @@ public class laserWeapon : MonoBehaviour
         {
             attack = true;
             isonce = false;
-            Transform shotTransform = Instantiate(shotPrefab) as Transform;
+            Transform shotTransform = Instantiate(shotPrefab);
             shotTransform.position = transform.position;
             ShotScript shot = shotTransform.gameObject.GetComponent<ShotScript>();
             

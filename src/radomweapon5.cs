@@ -42,7 +42,7 @@ public class radomweapon5 : MonoBehaviour
             music.Play();
             shootCooldown = shootingRate;
             // 创建一个射击对象
-            var shotTransform = Instantiate(shotPrefab) as Transform;
+            var shotTransform = Instantiate(shotPrefab);
             // 设置射击对象的位置
             shotTransform.position = transform.position;
             // 设置射击对象的脚本参数

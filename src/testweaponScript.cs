@@ -136,9 +136,9 @@ public class testweaponScript : MonoBehaviour
 
 
             //创建发射物
-            var shotTransform1 = Instantiate(shotPrefab) as Transform;
-            var shotTransform2 = Instantiate(shotPrefab) as Transform;
-            var shotTransform3 = Instantiate(shotPrefab) as Transform;
+            var shotTransform1 = Instantiate(shotPrefab);
+            var shotTransform2 = Instantiate(shotPrefab);
+            var shotTransform3 = Instantiate(shotPrefab);
 
             //发射位置
             shotTransform1.position = transform.position;

@@ -102,9 +102,9 @@ public class weapon4 : MonoBehaviour
             // shootingRate.
             shootCooldown = shootingRate;
             //创建一个射击对象
-            var shotTransform = Instantiate(shotPrefab) as Transform;
-            var shotTransform1 = Instantiate(shotPrefab) as Transform;
-            var shotTransform2 = Instantiate(shotPrefab) as Transform;
+            var shotTransform = Instantiate(shotPrefab);
+            var shotTransform1 = Instantiate(shotPrefab);
+            var shotTransform2 = Instantiate(shotPrefab);
             // 设置射击对象的位置
             shotTransform.position = transform.position;
             shotTransform1.position = transform.position;

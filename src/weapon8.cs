@@ -98,9 +98,9 @@ public class weapon8 : MonoBehaviour
             music.Play();//播放声音
             shootCooldown = shootingRate;
             //创建一个左中右分别射击的子弹
-            var shotTransform1 = Instantiate(shotPrefab) as Transform;
-            var shotTransform2 = Instantiate(shotPrefab) as Transform;
-            var shotTransform3 = Instantiate(shotPrefab) as Transform;
+            var shotTransform1 = Instantiate(shotPrefab);
+            var shotTransform2 = Instantiate(shotPrefab);
+            var shotTransform3 = Instantiate(shotPrefab);
 
 
             // 设置子弹的坐标
