@@ -15,7 +15,6 @@ public class ChangeCard : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        bool a = Input.GetKeyDown(KeyCode.Tab);
         if (Input.GetKeyDown(KeyCode.Q))
         {
             selectedIndex--;

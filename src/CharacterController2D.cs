@@ -87,8 +87,7 @@ public class CharacterController2D : MonoBehaviour
 		Collider2D[] array = Physics2D.OverlapCircleAll(this.m_GroundCheck.position, 0.02f, this.m_WhatIsGround);
 		for (int i = 0; i < array.Length; i++)
 		{
-			Collider2D collider2D = array[i];
-			if (collider2D.gameObject != base.gameObject)
+			if (array[i].gameObject != base.gameObject)
 			{
 				this.m_Grounded = true;
 				if (!mGrounded)

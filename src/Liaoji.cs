@@ -32,9 +32,8 @@ public class Liaoji : MonoBehaviour
 		if (this.Eye.CanShoot && this.Once)
 		{
 			// The direction is aimed from the drone's centre, but the bullet spawns at firPoint.
-			Vector3 vector = this.Eye.EnePo - base.transform.position;
-			Vector3 normalized = vector.normalized;
-			this.CreatBullet(normalized, this.firPoint.transform.position);
+			Vector3 dir = (this.Eye.EnePo - base.transform.position).normalized;
+			this.CreatBullet(dir, this.firPoint.transform.position);
 			this.Once = false;
 			this.Once1 = true;
 		}
@@ -49,9 +48,8 @@ public class Liaoji : MonoBehaviour
 	{
 		while (true)
 		{
-			Vector3 vector = this.Eye.EnePo - base.transform.position;
-			Vector3 normalized = vector.normalized;
-			this.CreatBullet(normalized, creatPoint);
+			Vector3 dir = (this.Eye.EnePo - base.transform.position).normalized;
+			this.CreatBullet(dir, creatPoint);
 			yield return new WaitForSeconds(0.2f);
 		}
 	}

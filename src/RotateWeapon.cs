@@ -301,6 +301,5 @@ public class RotateWeapon : MonoBehaviour
 
     public void GeneratingBullets()
     {
-        int i = BulletNumPlus;
     }
 }

@@ -54,8 +54,6 @@ public class laserWeapon : MonoBehaviour
             isonce = false;
             Transform shotTransform = Instantiate(shotPrefab);
             shotTransform.position = transform.position;
-            ShotScript shot = shotTransform.gameObject.GetComponent<ShotScript>();
-            
         }
     }
     public bool CanAttack
