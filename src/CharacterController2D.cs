@@ -80,17 +80,17 @@ public class CharacterController2D : MonoBehaviour
 	{
 		// The previous state is kept so that OnLandEvent fires only on the step the body touches
 		// down.
-		bool mGrounded = this.m_Grounded;
+		bool wasGrounded = this.m_Grounded;
 		this.m_Grounded = false;
 		// Any collider on the ground layers within 0.02 of m_GroundCheck counts, except this
 		// object's own. The event fires once per overlapping collider.
-		Collider2D[] array = Physics2D.OverlapCircleAll(this.m_GroundCheck.position, 0.02f, this.m_WhatIsGround);
-		for (int i = 0; i < array.Length; i++)
+		Collider2D[] colliders = Physics2D.OverlapCircleAll(this.m_GroundCheck.position, 0.02f, this.m_WhatIsGround);
+		for (int i = 0; i < colliders.Length; i++)
 		{
-			if (array[i].gameObject != base.gameObject)
+			if (colliders[i].gameObject != base.gameObject)
 			{
 				this.m_Grounded = true;
-				if (!mGrounded)
+				if (!wasGrounded)
 				{
 					this.OnLandEvent.Invoke();
 				}

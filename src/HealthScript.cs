@@ -79,18 +79,18 @@ public class HealthScript : MonoBehaviour
 	{
 		if (otherCollider.tag == "shot" && this.hp > 0)
 		{
-			ShotScript component = otherCollider.gameObject.GetComponent<ShotScript>();
-			if (component != null)
+			ShotScript shot = otherCollider.gameObject.GetComponent<ShotScript>();
+			if (shot != null)
 			{
-				this.Damage(component.damage);
-				UnityEngine.Object.Destroy(component.gameObject);
+				this.Damage(shot.damage);
+				UnityEngine.Object.Destroy(shot.gameObject);
 				this.hitted = true;
 			}
-			bulletMover component2 = otherCollider.gameObject.GetComponent<bulletMover>();
-			if (component2 != null)
+			bulletMover bullet = otherCollider.gameObject.GetComponent<bulletMover>();
+			if (bullet != null)
 			{
-				this.Damage(component2.damage);
-				UnityEngine.Object.Destroy(component2.gameObject);
+				this.Damage(bullet.damage);
+				UnityEngine.Object.Destroy(bullet.gameObject);
 				this.hitted = true;
 			}
 			// The trigger is skipped if already in onHit, so repeated hits do not restart the
@@ -103,11 +103,11 @@ public class HealthScript : MonoBehaviour
 		}
 		if (otherCollider.tag == "hairBall")
 		{
-			hairBallSelfDamage component3 = otherCollider.gameObject.GetComponent<hairBallSelfDamage>();
-			if (component3 != null)
+			hairBallSelfDamage hairBall = otherCollider.gameObject.GetComponent<hairBallSelfDamage>();
+			if (hairBall != null)
 			{
-				this.Damage(component3.damage);
-				UnityEngine.Object.Destroy(component3.gameObject);
+				this.Damage(hairBall.damage);
+				UnityEngine.Object.Destroy(hairBall.gameObject);
 			}
 			if (this.hp >= 0 && !this.pm.ifOnHit)
 			{
@@ -119,10 +119,10 @@ public class HealthScript : MonoBehaviour
 		{
 			// Nails are not destroyed, and they trigger onHit on every entry whether or not
 			// ifOnHit is set.
-			nailSelfDamageScript component4 = otherCollider.gameObject.GetComponent<nailSelfDamageScript>();
-			if (component4 != null)
+			nailSelfDamageScript nail = otherCollider.gameObject.GetComponent<nailSelfDamageScript>();
+			if (nail != null)
 			{
-				this.Damage(component4.damage);
+				this.Damage(nail.damage);
 			}
 			if (this.hp >= 0)
 			{

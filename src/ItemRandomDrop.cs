@@ -24,9 +24,9 @@ public class ItemRandomDrop : MonoBehaviour
         GameObject itemHpUp = (GameObject)Resources.Load("Prefabs/hpUp");
         GameObject itemAtkUp = (GameObject)Resources.Load("Prefabs/atkUp");
         GameObject itemAtkSpdUp = (GameObject)Resources.Load("Prefabs/atkSpdUp");
-        int num = Random.Range(0, 4);
-        float itemcount = 0;
-        for (int i = 0; i < num; i++)
+        int dropCount = Random.Range(0, 4);
+        float offsetX = 0;
+        for (int i = 0; i < dropCount; i++)
         {
             float item = Random.Range(0f, 1f);
             if (item < 0.2)
@@ -34,22 +34,22 @@ public class ItemRandomDrop : MonoBehaviour
                 // Reassigning the variable means a later roll clones the previous clone, not the
                 // loaded prefab.
                 itemHpUp = Instantiate(itemHpUp);
-                itemHpUp.transform.position = new Vector3(gameObject.transform.position.x + itemcount, gameObject.transform.position.y, gameObject.transform.position.z);
+                itemHpUp.transform.position = new Vector3(gameObject.transform.position.x + offsetX, gameObject.transform.position.y, gameObject.transform.position.z);
                 // Each item sits 0.3 further right than the last, so three drops span x + 0, x +
                 // 0.3, x + 0.6.
-                itemcount = itemcount + 0.3f;
+                offsetX = offsetX + 0.3f;
             }
             else if ((item >= 0.2) && (item < 0.6))
             {
                 itemAtkUp = Instantiate(itemAtkUp);
-                itemAtkUp.transform.position = new Vector3(gameObject.transform.position.x + itemcount, gameObject.transform.position.y, gameObject.transform.position.z);
-                itemcount = itemcount + 0.3f;
+                itemAtkUp.transform.position = new Vector3(gameObject.transform.position.x + offsetX, gameObject.transform.position.y, gameObject.transform.position.z);
+                offsetX = offsetX + 0.3f;
             }
             else if ((item >= 0.6) && (item <= 1))
             {
                 itemAtkSpdUp = Instantiate(itemAtkSpdUp);
-                itemAtkSpdUp.transform.position = new Vector3(gameObject.transform.position.x + itemcount, gameObject.transform.position.y, gameObject.transform.position.z);
-                itemcount = itemcount + 0.3f;
+                itemAtkSpdUp.transform.position = new Vector3(gameObject.transform.position.x + offsetX, gameObject.transform.position.y, gameObject.transform.position.z);
+                offsetX = offsetX + 0.3f;
             }
         }
     }

@@ -59,27 +59,27 @@ public class LiaojiMove : MonoBehaviour
 		// the player. For example, Dx 0.5 gives vx -10.
 		if (this.Dx > 0f)
 		{
-			float num = this.Speed / 0.2f;
-			this.MSX = num * this.Dx;
+			float speedPerUnit = this.Speed / 0.2f;
+			this.MSX = speedPerUnit * this.Dx;
 			this.MDX = -1f;
 		}
 		else
 		{
-			float num = this.Speed / 0.2f;
-			this.MSX = -num * this.Dx;
+			float speedPerUnit = this.Speed / 0.2f;
+			this.MSX = -speedPerUnit * this.Dx;
 			this.MDX = 1f;
 		}
 		// The drone settles 0.3 above the player. For example, Dy 0.5 gives vy -4.
 		if (this.Dy > this.DisY)
 		{
-			float num = this.Speed / 0.2f;
-			this.MSY = num * this.Dy - num * this.DisY;
+			float speedPerUnit = this.Speed / 0.2f;
+			this.MSY = speedPerUnit * this.Dy - speedPerUnit * this.DisY;
 			this.MDY = -1f;
 		}
 		else
 		{
-			float num = this.Speed / 0.2f;
-			this.MSY = -num * this.Dy + num * this.DisY;
+			float speedPerUnit = this.Speed / 0.2f;
+			this.MSY = -speedPerUnit * this.Dy + speedPerUnit * this.DisY;
 			this.MDY = 1f;
 		}
 		this.LiaojiSpeed = new Vector2(this.MSX, this.MSY);

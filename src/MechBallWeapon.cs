@@ -57,17 +57,17 @@ public class MechBallWeapon : MonoBehaviour
             shootCooldown = shootingRate - pI.numSu * 0.02f;
             x = transform.position.x;
             y = transform.position.y;
-            Transform State3shot = Instantiate(shotPrefab);
+            Transform shot = Instantiate(shotPrefab);
             music.loop = false;
             music.clip = shoot;
             music.Play();
-            State3shot.position = transform.position;
+            shot.position = transform.position;
             mousePosition = Input.mousePosition;
             MWP = Camera.main.ScreenToWorldPoint(mousePosition);
             float px = MWP.x;
             float py = MWP.y;
-            State3shot.gameObject.GetComponent<ShotScript>().damage = pI.numAU;
-            MoveScript move = State3shot.gameObject.GetComponent<MoveScript>();
+            shot.gameObject.GetComponent<ShotScript>().damage = pI.numAU;
+            MoveScript move = shot.gameObject.GetComponent<MoveScript>();
             //枪口现位置到鼠标位置的距离的平方
             float _distance2 = (x - px) * (x - px) + (y - py) * (y - py);
             //距离
@@ -80,7 +80,7 @@ public class MechBallWeapon : MonoBehaviour
             Vector3 Z_Dir = new Vector3(0f, 0f, 1f);
             Vector3 _Dir = new Vector3(-cosB, cosA, 0f);
             // Points the bullet's up axis along (-cosB, cosA), perpendicular to the aim line.
-            State3shot.rotation = Quaternion.LookRotation(Z_Dir, _Dir);
+            shot.rotation = Quaternion.LookRotation(Z_Dir, _Dir);
             if (y > py)
             {
                 // Rotates temporarily to read transform.right as the firing direction, then turns

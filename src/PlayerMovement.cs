@@ -189,9 +189,9 @@ public class PlayerMovement : MonoBehaviour
 	/// </summary>
 	private void FixedUpdate()
 	{
-		bool button = Input.GetButton("Jump");
+		bool jumpHeld = Input.GetButton("Jump");
 		// hasjumped makes one press count once. Only a step with Jump released clears it.
-		if (button && !this.hasjumped)
+		if (jumpHeld && !this.hasjumped)
 		{
 			this.jump = true;
 			// miaobiao is true while the hold timer is idle. The start time is taken only on the
@@ -217,7 +217,7 @@ public class PlayerMovement : MonoBehaviour
 		}
 		else
 		{
-			if (!button)
+			if (!jumpHeld)
 			{
 				this.speedx = this.m_RigidBody.velocity.x;
 				this.m_RigidBody.gravityScale = 3f;
@@ -225,7 +225,7 @@ public class PlayerMovement : MonoBehaviour
 				this.miaobiao = true;
 			}
 		}
-		if (!button)
+		if (!jumpHeld)
 		{
 			this.hasjumped = false;
 		}

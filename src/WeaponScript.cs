@@ -43,21 +43,21 @@ public class WeaponScript : MonoBehaviour
 			this.mx = this.target.transform.localScale.x;
 			this.shootCooldown = this.shootingRate;
 			print(this.shootingRate);
-			Transform transform = UnityEngine.Object.Instantiate<Transform>(this.shotPrefab);
-			transform.position = base.transform.position;
+			Transform shotTransform = UnityEngine.Object.Instantiate<Transform>(this.shotPrefab);
+			shotTransform.position = base.transform.position;
 			if (this.mx > 0f)
 			{
-				transform.localScale = new Vector3(0.3f, 0.3f, 0f);
+				shotTransform.localScale = new Vector3(0.3f, 0.3f, 0f);
 			}
 			else
 			{
-				transform.localScale = new Vector3(-0.3f, 0.3f, 0f);
+				shotTransform.localScale = new Vector3(-0.3f, 0.3f, 0f);
 			}
-			MoveScript component = transform.gameObject.GetComponent<MoveScript>();
-			if (component != null)
+			MoveScript move = shotTransform.gameObject.GetComponent<MoveScript>();
+			if (move != null)
 			{
-				component.speed = new Vector2(15f, 0f);
-				component.direction = new Vector2(this.mx, 0f);
+				move.speed = new Vector2(15f, 0f);
+				move.direction = new Vector2(this.mx, 0f);
 			}
 		}
 	}

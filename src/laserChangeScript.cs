@@ -38,7 +38,7 @@ public class laserChangeScript : MonoBehaviour
     /// </summary>
     float y0, y1, y2, y3, y4, y5, y6, y7, y8, y9, y10, y11, x3, x4, x5, x6, x7, x8;
     int k;
-    PolygonCollider2D testp;
+    PolygonCollider2D beamCollider;
 
     private void Awake()
     {
@@ -64,7 +64,7 @@ public class laserChangeScript : MonoBehaviour
         y9 = -0.13f;
         y10 = -0.15f;
         y11 = -0.15f;
-        testp = gameObject.GetComponent<PolygonCollider2D>();
+        beamCollider = gameObject.GetComponent<PolygonCollider2D>();
     }
 
     void FixedUpdate()
@@ -73,7 +73,7 @@ public class laserChangeScript : MonoBehaviour
         // values.
         points = new Vector2[12] { new Vector2(-6, y0), new Vector2( 3, y1), new Vector2( 4, y2), new Vector2(x3, y3), new Vector2(x4, y4), new Vector2( 6, y5),
             new Vector2( 6, y6), new Vector2(x7, y7), new Vector2(x8, y8), new Vector2( 4, y9), new Vector2( 3, y10), new Vector2(-6, y11) };
-        testp.points = points;
+        beamCollider.points = points;
         foreach (laserScript Sho in Shot)
         {
             isShot = Sho.isShot;
@@ -81,11 +81,11 @@ public class laserChangeScript : MonoBehaviour
         if (isPrompt == true)
         {
             // The collider is off during the prompt phase, so the warning cannot hit.
-            testp.enabled = false;
+            beamCollider.enabled = false;
         }
         if (isPrompt == false && isExplosion == true)
         {
-            testp.enabled = true;
+            beamCollider.enabled = true;
         }
         // Narrows the beam toward the centre line while concentrating.
         if (isConcentrated == true && isExplosion == false)

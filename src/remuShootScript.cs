@@ -54,10 +54,10 @@ public class remuShootScript : MonoBehaviour
 				this.m_Anim.SetTrigger("Attack2");
 				// WeaponScript may refuse during its cooldown, so the animation can advance
 				// without a shot.
-				WeaponScript component = base.GetComponent<WeaponScript>();
-				if (component != null)
+				WeaponScript weapon = base.GetComponent<WeaponScript>();
+				if (weapon != null)
 				{
-					component.Attack(true);
+					weapon.Attack(true);
 				}
 			}
 			else if (this.attackInfo.IsName("attack2"))
@@ -65,19 +65,19 @@ public class remuShootScript : MonoBehaviour
 				this.music.clip = this.shot3;
 				this.music.Play();
 				this.m_Anim.SetTrigger("Attack3");
-				WeaponScript component = base.GetComponent<WeaponScript>();
-				if (component != null)
+				WeaponScript weapon = base.GetComponent<WeaponScript>();
+				if (weapon != null)
 				{
-					component.Attack(true);
+					weapon.Attack(true);
 				}
 			}
 			else if (this.attackInfo.IsName("attack3"))
 			{
 				this.m_Anim.SetTrigger("Attack1");
-				WeaponScript component = base.GetComponent<WeaponScript>();
-				if (component != null)
+				WeaponScript weapon = base.GetComponent<WeaponScript>();
+				if (weapon != null)
 				{
-					component.Attack(true);
+					weapon.Attack(true);
 				}
 			}
 			else if (this.attackInfo.IsName("Remu"))
@@ -85,10 +85,10 @@ public class remuShootScript : MonoBehaviour
 				this.music.clip = this.shot1;
 				this.music.Play();
 				this.m_Anim.SetTrigger("Attack1");
-				WeaponScript component = base.GetComponent<WeaponScript>();
-				if (component != null)
+				WeaponScript weapon = base.GetComponent<WeaponScript>();
+				if (weapon != null)
 				{
-					component.Attack(true);
+					weapon.Attack(true);
 				}
 			}
 		}

@@ -149,10 +149,10 @@ public class xuliAttack : MonoBehaviour
 
 	private void shield()
 	{
-		GameObject original = (GameObject)Resources.Load("Prefabs/Shield");
-		GameObject gameObject = UnityEngine.Object.Instantiate(original);
-		gameObject.transform.position = this.Remu.transform.position;
-		gameObject.transform.parent = this.Remu.transform;
+		GameObject shieldPrefab = (GameObject)Resources.Load("Prefabs/Shield");
+		GameObject shieldObject = UnityEngine.Object.Instantiate(shieldPrefab);
+		shieldObject.transform.position = this.Remu.transform.position;
+		shieldObject.transform.parent = this.Remu.transform;
 		// Setting Dead makes LiaojiMove destroy a live helper, so firing this card ends it.
 		if (this.alive)
 		{
@@ -163,12 +163,12 @@ public class xuliAttack : MonoBehaviour
 
 	private void xiaochu()
 	{
-		GameObject original = (GameObject)Resources.Load("Prefabs/xiaochu");
+		GameObject xiaochuPrefab = (GameObject)Resources.Load("Prefabs/xiaochu");
 		this.music.loop = false;
 		this.music.clip = this.qingchu;
 		this.music.Play();
-		GameObject gameObject = UnityEngine.Object.Instantiate(original);
-		gameObject.transform.position = this.Remu.transform.position;
+		GameObject xiaochuObject = UnityEngine.Object.Instantiate(xiaochuPrefab);
+		xiaochuObject.transform.position = this.Remu.transform.position;
 		if (this.alive)
 		{
 			this.Dead = true;
@@ -181,10 +181,10 @@ public class xuliAttack : MonoBehaviour
 		this.music.loop = false;
 		this.music.clip = this.fly;
 		this.music.Play();
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.liaojis);
-		gameObject.transform.parent = this.Reimu.transform;
+		GameObject liaojiObject = UnityEngine.Object.Instantiate(this.liaojis);
+		liaojiObject.transform.parent = this.Reimu.transform;
 		// The 0.3 offset matches the DisY hover height in LiaojiMove.
-		gameObject.transform.position = this.Reimu.transform.position + new Vector3(0f, 0.3f, 0f);
+		liaojiObject.transform.position = this.Reimu.transform.position + new Vector3(0f, 0.3f, 0f);
 		this.Dead = false;
 		this.alive = true;
 	}
