@@ -84,7 +84,7 @@ public class CharacterController2D : MonoBehaviour
 		this.m_Grounded = false;
 		// Any collider on the ground layers within 0.02 of m_GroundCheck counts, except this
 		// object's own. The event fires once per overlapping collider.
-		Collider2D[] colliders = Physics2D.OverlapCircleAll(this.m_GroundCheck.position, 0.02f, this.m_WhatIsGround);
+		Collider2D[] colliders = Physics2D.OverlapCircleAll(this.m_GroundCheck.position, k_GroundedRadius, this.m_WhatIsGround);
 		for (int i = 0; i < colliders.Length; i++)
 		{
 			if (colliders[i].gameObject != base.gameObject)

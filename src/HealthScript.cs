@@ -152,7 +152,7 @@ public class HealthScript : MonoBehaviour
 			UnityEngine.Object.Destroy(otherCollider.gameObject);
 		}
 		// At 4 hp the pickup is not consumed and stays in place.
-		if (otherCollider.tag == "hp+" && this.hp < 4)
+		if (otherCollider.tag == "hp+" && this.hp < this.peoplehp)
 		{
 			UnityEngine.Object.Destroy(otherCollider.gameObject);
 			this.hp++;

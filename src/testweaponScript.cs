@@ -196,13 +196,13 @@ public class testweaponScript : MonoBehaviour
             {
                 // Rotations for the side bullets are built from angle ±20 degrees converted to
                 // radians. For example, -angle = 90 gives 110 and 70 degrees.
-                double angle22 = (-angle + 20f) / 180f * 3.14159265358979323846;
+                double angle22 = (-angle + 20f) / 180f * System.Math.PI;
                 angle2 = (float)System.Math.Cos(angle22);
                 float angle222 = (float)System.Math.Sin(angle22);
                 Vector3 zuoo = new Vector3(-angle222, angle2, 0);
                 shotTransform2.rotation = Quaternion.LookRotation(z, zuoo);
 
-                double angle33 = (-angle - 20f) / 180f * 3.14159265358979323846;
+                double angle33 = (-angle - 20f) / 180f * System.Math.PI;
                 angle3 = (float)System.Math.Cos(angle33);
                 float angle333 = (float)System.Math.Sin(angle33);
                 Vector3 youy = new Vector3(-angle333, angle3, 0);
@@ -248,13 +248,13 @@ public class testweaponScript : MonoBehaviour
             }
             else
             {
-                double angle22 = (angle - 20f) / 180f * 3.14159265358979323846;
+                double angle22 = (angle - 20f) / 180f * System.Math.PI;
                 angle2 = (float)System.Math.Cos(angle22);
                 float angle222 = (float)System.Math.Sin(angle22);
                 Vector3 zuoo = new Vector3(-angle222, angle2, 0);
                 shotTransform2.rotation = Quaternion.LookRotation(z, zuoo);
 
-                double angle33 = (angle + 20f) / 180f * 3.14159265358979323846;
+                double angle33 = (angle + 20f) / 180f * System.Math.PI;
                 angle3 = (float)System.Math.Cos(angle33);
                 float angle333 = (float)System.Math.Sin(angle33);
                 Vector3 youy = new Vector3(-angle333, angle3, 0);
