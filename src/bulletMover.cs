@@ -22,10 +22,10 @@ public class bulletMover : MonoBehaviour
     }
 
     /// <summary>
-    /// Reading of the three arguments, from the name and the callers (10f, 0.4f, 15): a held bullet
-    /// stays still for interval seconds, is set going, then its dir turns by angle degrees every
-    /// interval seconds, times times. speed is left as the caller set it. The enemy runs this
-    /// coroutine (F1 and F1J on the bullet), so it ends quietly once the bullet is destroyed.
+    /// A held bullet stays still for interval seconds, is set going, then its dir turns by angle
+    /// degrees every interval seconds, times times. speed is left as the caller set it. The enemy
+    /// runs this coroutine (F1 and F1J on the bullet), so it ends quietly once the bullet is
+    /// destroyed.
     /// </summary>
     public IEnumerator DirChangeMoveMode(float angle, float interval, int times)
     {

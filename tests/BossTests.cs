@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-/// <summary>J20–J21: the laser boss stage and the final boss.</summary>
+/// <summary>The laser boss stage and the final boss.</summary>
 public class BossTests : SceneTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-/// <summary>J14: spell cards, the shield, the clearing field and the helper.</summary>
+/// <summary>Spell cards, the shield, the clearing field and the helper.</summary>
 public class CardTests : SceneTest
 {
     [Fact]
@@ -127,6 +127,24 @@ public class CardTests : SceneTest
         xuli.Dead = true;
         Host.Frames(2);
         Assert.False(helper);
+    }
+
+    [Fact]
+    public void XuliAttackChargesAndFiresTheCardChangeCardSelected()
+    {
+        var (p, cards, xuli) = Scene.Deck();
+        Host.Put("Prefabs/xiaochu", Host.Prefab("xiaochu"));
+        Scene.Tap(KeyCode.E);
+        Assert.Equal(1, cards.useCard());
+        Host.Press("Fire2");
+        Host.Run(1f);
+        Assert.True(p.movement.crouch);
+        Assert.DoesNotContain(Host.All<Transform>(), t => t.name == "xiaochu(Clone)");
+        Host.Run(2.1f);
+        Assert.Single(Host.All<Transform>(), t => t.name == "xiaochu(Clone)");
+        Assert.Same(xuli.qingchu, p.music.clip);
+        Assert.False(p.movement.crouch);
+        Assert.InRange(xuli.cd, 39.5f, 40f);
     }
 }
 

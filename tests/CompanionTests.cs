@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-/// <summary>J11: the mech ball companion, the mouse and Mfashe.</summary>
+/// <summary>The mech ball companion, the mouse and Mfashe.</summary>
 public class CompanionTests : SceneTest
 {
     [Fact]

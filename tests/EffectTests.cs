@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-/// <summary>J22–J26: scrolling backgrounds, camera follow, short-lived objects, glow, the wheel and the room log.</summary>
+/// <summary>Scrolling backgrounds, camera follow, short-lived objects, glow, the wheel and the room log.</summary>
 public class EffectTests : SceneTest
 {
     /// <summary>A strip of two 10-wide sprites, wired before it wakes, as a scene load does.</summary>

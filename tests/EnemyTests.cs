@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-/// <summary>J15–J17: enemy health and score, triggered fliers, patrols and proximity weapons.</summary>
+/// <summary>Enemy health and score, triggered fliers, patrols and proximity weapons.</summary>
 public class EnemyTests : SceneTest
 {
     [Fact]

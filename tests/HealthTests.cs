@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using UnityHost;
 using Xunit;
 
-/// <summary>J12: Reimu's health, the health bar and the stage triggers.</summary>
+/// <summary>Reimu's health, the health bar and the stage triggers.</summary>
 public class HealthTests : SceneTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-/// <summary>J13: item drops and pickups.</summary>
+/// <summary>Item drops and pickups.</summary>
 public class ItemTests : SceneTest
 {
     [Fact]

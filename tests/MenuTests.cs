@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityHost;
 using Xunit;
 
-/// <summary>J1–J7: menus, loading, weapon choice, pause, sound settings, button hover.</summary>
+/// <summary>Menus, loading, weapon choice, pause, sound settings, button hover.</summary>
 public class MenuTests : SceneTest
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-/// <summary>J17: patrols and the proximity weapons.</summary>
+/// <summary>Patrols and the proximity weapons.</summary>
 public class PatrolTests : SceneTest
 {
     static Vector2 Velocity(GameObject go) => go.GetComponent<Rigidbody2D>().velocity;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-/// <summary>J18: bullet-pattern enemies.</summary>
+/// <summary>Bullet-pattern enemies.</summary>
 public class PatternTests : SceneTest
 {
     static GameObject Sight() => Scene.Thing("check", typeof(BoxCollider2D));
@@ -142,5 +142,23 @@ public class PatternTests : SceneTest
         Assert.Equal(12, Host.All<MoveScript>().Count);
         Host.Run(1.5f);
         Assert.True(Host.All<MoveScript>().Count > 12);
+    }
+
+    [Fact]
+    public void EnemyNew1BulletsMoveAlongTheirDir()
+    {
+        var enemy = Host.Make("EnemyNew1");
+        var gun = enemy.AddComponent<EnemyNew1>();
+        gun.bulletTemplate = Scene.Bullet();
+        gun.firPoint = enemy.transform;
+        gun.self = enemy;
+        Host.Frame();
+        var bullets = Host.All<bulletMover>();
+        Assert.Equal(12, bullets.Count);
+        var start = bullets.Select(b => b.transform.position).ToList();
+        Host.Frames(10);
+        for (int i = 0; i < 12; i++)
+            Assert.True((bullets[i].transform.position - (start[i] + bullets[i].dir * bullets[i].speed * 0.2f)).magnitude < 1e-3f);
+        Assert.True((bullets[1].dir - Quaternion.AngleAxis(30, Vector3.forward) * bullets[0].dir).magnitude < 1e-4f);
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-/// <summary>J8–J10: running, jumping, crouching, the simple controllers and the attack combo.</summary>
+/// <summary>Running, jumping, crouching, the simple controllers and the attack combo.</summary>
 public class PlayerTests : SceneTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-/// <summary>J19: level streaming and the wave generators.</summary>
+/// <summary>Level streaming and the wave generators.</summary>
 public class WaveTests : SceneTest
 {
     /// <summary>An enemy prefab: health, an eye, and its guns aimed from its own position.</summary>
