@@ -61,7 +61,6 @@ public class HealthScript : MonoBehaviour
 		if (this.hp <= 0)
 		{
 			this.m_Anim.SetBool("Die", true);
-			this.m_Anim.GetCurrentAnimatorStateInfo(0);
 			print("Dead");
 			this.ondeath.ondeath();
 		}
