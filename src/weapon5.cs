@@ -48,7 +48,7 @@ public class weapon5 : MonoBehaviour
             if (x * x > n - 0.0002 && x * x < n + 0.0002)//控制精度
                 break;
             else
-                x = (float)0.5 * (x + n / x);
+                x = 0.5f * (x + n / x);
         }
         return (float)x;
     }
